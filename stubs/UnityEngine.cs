@@ -36,7 +36,7 @@ namespace UnityEngine
 		}
 
 		internal bool live => activeSelf && (transform.parent == null || transform.parent.gameObject.live);
-		internal IEnumerable<MonoBehaviour> scripts => components.OfType<MonoBehaviour> ().ToList ();
+		internal IEnumerable<MonoBehaviour> scripts => components.OfType<MonoBehaviour> ();
 
 		public void SetActive (bool value) => activeSelf = value;
 
