@@ -13,6 +13,7 @@ public class gameManagerScript : MonoBehaviour {
 	public Text  scoreText, scoreTextForComplete,earningTextForComplete,timeText;
 	public GameObject notEnoughC,completePanel, gameOverPanel, pausePanel, loadingPanel, levelTextPanel;
 	bool failBool = true;
+	int savedEarning;
 
 	void Start ()
 	{
@@ -144,7 +145,7 @@ public class gameManagerScript : MonoBehaviour {
 			
 			Time.timeScale = 1;
 			pausePanel.SetActive(false);
-			AudioListener.pause = false;
+			AudioListener.pause = PlayerPrefs.GetInt ("Sound") == 0;
 		} 
 		else if (B.name == "home") {
 			AdsManager.Instance.OnHomeButton ();
@@ -174,12 +175,13 @@ public class gameManagerScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Called by both Complete and GameOver, adding this run's coins to the saved total.
+	/// Called by both Complete and GameOver, adding this run's coins not yet saved to the saved total.
 	/// </summary>
 	public void EarningUpdate ()
 	{
 		
-			PlayerPrefs.SetInt ("TotalEarning", PlayerPrefs.GetInt ("TotalEarning") + Playercollectionscript.currentScore);
+			PlayerPrefs.SetInt ("TotalEarning", PlayerPrefs.GetInt ("TotalEarning") + Playercollectionscript.currentScore - savedEarning);
+			savedEarning = Playercollectionscript.currentScore;
 
 
 

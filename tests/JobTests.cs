@@ -112,13 +112,15 @@ public class JobTests
 	[Fact]
 	public void ReviveTakes300CoinsOrShowsTheNotice ()
 	{
-		Do ("set SelectedLevel 1", "set TotalEarning 300", "load GamePlay", "click ok", "hit Player AI1", "wait 2", "click revive");
+		Do ("set SelectedLevel 1", "set TotalEarning 300", "load GamePlay", "click ok", "hit Player Box1", "hit Player AI1", "wait 2", "click revive");
 		Assert.True (Shown ("Ball") && !Shown ("GameOverPanel"));
-		Assert.Equal ((0, 1f), (Saved ("TotalEarning"), Time.timeScale));
+		Assert.Equal ((5, 1f), (Saved ("TotalEarning"), Time.timeScale));
 		Do ("click revive", "wait 1.9");
 		Assert.True (Shown ("NotEnoughCoins"));
 		Do ("wait 0.1");
 		Assert.False (Shown ("NotEnoughCoins"));
+		Do ("wait 60");
+		Assert.Equal (5, Saved ("TotalEarning"));
 	}
 
 	[Fact]
