@@ -46,7 +46,7 @@ public class collection : MonoBehaviour
 		}
 	}
 
-	IEnumerator gameover ()
+	IEnumerator complete ()
 	{
 		yield return new WaitForSeconds (2);
 		gameManageer.Complete ();
